@@ -1,6 +1,4 @@
 // The host: builds the scene that a Unity scene would hold, then plays it from typed lines.
-using System;
-using System.Linq;
 using UnityEngine;
 
 var scene = new Scene();

@@ -1,7 +1,4 @@
 // Stand-in for the Unity engine: only the members that src/ calls, and the player loop the host runs.
-using System;
-using System.Collections.Generic;
-using System.Linq;
 using System.Reflection;
 using N = System.Numerics;
 
