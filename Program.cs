@@ -12,7 +12,7 @@ public class Scene
     public readonly GameObject camera, turntable;
     public readonly Transform[] points;
     public readonly MoveCameraToPoint mover;
-    readonly StepSystem stepSystem;
+    public readonly StepSystem stepSystem;
 
     public Scene()
     {

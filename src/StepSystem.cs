@@ -28,13 +28,11 @@ public class StepSystem : MonoBehaviour
 
     public void NextStep()
     {
-        // At either end the index stays the same but the code below still runs, and it reads one
-        // step past the array bounds.
         if (currentStep + 1 < steps.Length) currentStep++;
         else Debug.Log("index out of bounds");
         // Hides the step that was left before showing the new one, so only one step's objects are
         // visible at a time.
-        steps[currentStep - 1].stepObjects.SetActive(false);
+        steps[System.Math.Max(currentStep - 1, 0)].stepObjects.SetActive(false);
         steps[currentStep].stepObjects.SetActive(true);
         // Unlike the number keys, this starts a new glide even while one is in progress, taking
         // over from the current pose.
@@ -45,7 +43,7 @@ public class StepSystem : MonoBehaviour
     {
         if (currentStep - 1 >= 0) currentStep--;
         else Debug.Log("index out of bounds");
-        steps[currentStep + 1].stepObjects.SetActive(false);
+        steps[System.Math.Min(currentStep + 1, steps.Length - 1)].stepObjects.SetActive(false);
         steps[currentStep].stepObjects.SetActive(true);
         mcp.MoveToPoint(steps[currentStep].cameraPosition);
         

@@ -62,6 +62,10 @@ public class SceneTests
         Assert.Equal(2, log.ToString().Split("index out of bounds").Length - 1);
         scene.Play("LeftArrow");
         Assert.Equal("Step2", Shown());
+        scene.Play("LeftArrow");
+        scene.stepSystem.steps = scene.stepSystem.steps[..1];
+        scene.Play("RightArrow");
+        scene.Play("LeftArrow");
     }
 
     [Fact]
