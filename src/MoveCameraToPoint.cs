@@ -10,8 +10,8 @@ public class MoveCameraToPoint : MonoBehaviour
 
     Transform currentTarget;
 
-    Vector3 currentPosition;
-    Quaternion currentAngle;
+    Vector3 startPosition;
+    Quaternion startAngle;
 
     private void Update()
     {
@@ -28,8 +28,8 @@ public class MoveCameraToPoint : MonoBehaviour
 
         // The start pose is stored so MovingProcess can work out the turn rate from the whole
         // move.
-        currentPosition = MainCamera.transform.position;
-        currentAngle = MainCamera.transform.rotation;
+        startPosition = MainCamera.transform.position;
+        startAngle = MainCamera.transform.rotation;
 
     }
 
@@ -47,9 +47,9 @@ public class MoveCameraToPoint : MonoBehaviour
     {
         bool Final = true;
 
-        float neededSpeed = Vector3.Distance(currentPosition, target.position);
+        float neededSpeed = Vector3.Distance(startPosition, target.position);
 
-        float anglePerSecond = Quaternion.Angle(currentAngle, target.rotation);
+        float anglePerSecond = Quaternion.Angle(startAngle, target.rotation);
 
         // Scales turning to travel so position and rotation arrive together, e.g. 90 degrees over
         // 10 units at Speed 2 gives 18 degrees per second. A zero-distance move divides by zero.
