@@ -47,13 +47,13 @@ public class MoveCameraToPoint : MonoBehaviour
     {
         bool Final = true;
 
-        float neededSpeed = Vector3.Distance(startPosition, target.position);
+        float totalDistance = Vector3.Distance(startPosition, target.position);
 
-        float anglePerSecond = Quaternion.Angle(startAngle, target.rotation);
+        float totalAngle = Quaternion.Angle(startAngle, target.rotation);
 
         // Scales turning to travel so position and rotation arrive together, e.g. 90 degrees over
         // 10 units at Speed 2 gives 18 degrees per second. A zero-distance move divides by zero.
-        float rotateSpeed = (anglePerSecond / neededSpeed) * Speed;
+        float rotateSpeed = (totalAngle / totalDistance) * Speed;
 
         float distFromTarget = Vector3.Distance(MainCamera.transform.position, target.position);
         float angleDif = Quaternion.Angle(MainCamera.transform.rotation, target.rotation);
