@@ -45,7 +45,7 @@ public class MoveCameraToPoint : MonoBehaviour
     /// </summary>
     public bool MovingProcess(Transform target)
     {
-        bool Final = true;
+        bool moving = true;
 
         float totalDistance = Vector3.Distance(startPosition, target.position);
 
@@ -60,7 +60,7 @@ public class MoveCameraToPoint : MonoBehaviour
 
         if (distFromTarget < 0.05f && angleDif < 0.05f)
         {
-            Final = false;
+            moving = false;
             currentTarget = null;
         }
         else
@@ -80,6 +80,6 @@ public class MoveCameraToPoint : MonoBehaviour
 
         
 
-        return Final;
+        return moving;
     }
 }
